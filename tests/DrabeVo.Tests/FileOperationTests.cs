@@ -57,6 +57,17 @@ namespace DrabeVo.Tests
         }
 
         [Fact]
+        public void RenameKeepsTheFileInItsFolderAndFailsOnAMissingSource()
+        {
+            string source = MakeFile("a.txt", "text");
+
+            Assert.True(m_fileOperation.Rename(source, "b.txt"));
+            Assert.False(File.Exists(source));
+            Assert.Equal("text", File.ReadAllText(Path.Combine(m_strFolder, "b.txt")));
+            Assert.False(m_fileOperation.Rename(source, "c.txt"));
+        }
+
+        [Fact]
         public void DeleteRemovesTheFileAndFailsOnAMissingFile()
         {
             string path = MakeFile("a.txt", "text");
