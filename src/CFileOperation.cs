@@ -111,7 +111,7 @@ namespace DrabeVo
                 // folder part ends up nested under that folder. A rooted path such as "C:\x" is
                 // not handled specially.
                 string fileDirectoryPath = Path.GetDirectoryName(sourceFileName);
-                newFileName = fileDirectoryPath + Path.DirectorySeparatorChar + newFileName;
+                newFileName = Path.Join(fileDirectoryPath, newFileName);
 
                 if(File.Exists(sourceFileName))
                 {

@@ -65,6 +65,20 @@ namespace DrabeVo.Tests
             Assert.False(File.Exists(source));
             Assert.Equal("text", File.ReadAllText(Path.Combine(m_strFolder, "b.txt")));
             Assert.False(m_fileOperation.Rename(source, "c.txt"));
+
+            // A plain file name, with no folder part, is renamed in the current folder.
+            string plainName = "DrabeVo.Tests." + Guid.NewGuid().ToString("N");
+            File.WriteAllText(plainName, "plain");
+            try
+            {
+                Assert.True(m_fileOperation.Rename(plainName, plainName + ".renamed"));
+                Assert.Equal("plain", File.ReadAllText(plainName + ".renamed"));
+            }
+            finally
+            {
+                File.Delete(plainName);
+                File.Delete(plainName + ".renamed");
+            }
         }
 
         [Fact]
