@@ -104,12 +104,10 @@ namespace DrabeVo.WindowsInformation
                 // through the out parameter, which starts at 0.
                 GetProductInfo(WindowsVersion.Major, WindowsVersion.Minor,0, 0, out dwProdType);
 
-                // windows prodType is based on dwProdType
-                int productTypePrefix = dwProdType;
                 // Each case maps a raw product number to the matching WindowsEdition member. A new
                 // edition needs an entry in both WindowsEditionType and WindowsEdition, and a case
                 // here.
-                switch (productTypePrefix)
+                switch (dwProdType)
                 {
                     case (int)WindowsEditionType.PRODUCT_BUSINESS:
                         {
