@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Runtime.InteropServices;
+using DrabeVo.WindowsInformation;
 
 namespace DrabeVo
 {
@@ -75,56 +76,56 @@ namespace DrabeVo
 
                 switch (dwReturnedProductType)
                 {
-                    case 0x00000006: winEditionType = WindowsEditionEnum.Business; break;
-                    case 0x00000010: winEditionType = WindowsEditionEnum.Business_N; break;
-                    case 0x00000012: winEditionType = WindowsEditionEnum.Cluster_Server; break;
-                    case 0x00000008: winEditionType = WindowsEditionEnum.Datacenter_Server; break;
-                    case 0x0000000C: winEditionType = WindowsEditionEnum.Datacenter_Server_Core; break;
-                    case 0x00000027: winEditionType = WindowsEditionEnum.Datacenter_Server_Core_V; break;
-                    case 0x00000025: winEditionType = WindowsEditionEnum.Datacenter_Server_V; break;
-                    case 0x00000004: winEditionType = WindowsEditionEnum.Enterprise; break;
-                    case 0x00000046: winEditionType = WindowsEditionEnum.Enterprise_E; break;
-                    case 0x0000001B: winEditionType = WindowsEditionEnum.Enterprise_N; break;
-                    case 0x0000000A: winEditionType = WindowsEditionEnum.Enterprise_Server; break;
-                    case 0x0000000E: winEditionType = WindowsEditionEnum.Enterprise_Server_Core; break;
-                    case 0x00000029: winEditionType = WindowsEditionEnum.Enterprise_Server_Core_V; break;
-                    case 0x0000000F: winEditionType = WindowsEditionEnum.Enterprise_Server_IA64; break;
-                    case 0x00000026: winEditionType = WindowsEditionEnum.Enterprise_Server_V; break;
+                    case (int)WindowsEditionType.PRODUCT_BUSINESS: winEditionType = WindowsEditionEnum.Business; break;
+                    case (int)WindowsEditionType.PRODUCT_BUSINESS_N: winEditionType = WindowsEditionEnum.Business_N; break;
+                    case (int)WindowsEditionType.PRODUCT_CLUSTER_SERVER: winEditionType = WindowsEditionEnum.Cluster_Server; break;
+                    case (int)WindowsEditionType.PRODUCT_DATACENTER_SERVER: winEditionType = WindowsEditionEnum.Datacenter_Server; break;
+                    case (int)WindowsEditionType.PRODUCT_DATACENTER_SERVER_CORE: winEditionType = WindowsEditionEnum.Datacenter_Server_Core; break;
+                    case (int)WindowsEditionType.PRODUCT_DATACENTER_SERVER_CORE_V: winEditionType = WindowsEditionEnum.Datacenter_Server_Core_V; break;
+                    case (int)WindowsEditionType.PRODUCT_DATACENTER_SERVER_V: winEditionType = WindowsEditionEnum.Datacenter_Server_V; break;
+                    case (int)WindowsEditionType.PRODUCT_ENTERPRISE: winEditionType = WindowsEditionEnum.Enterprise; break;
+                    case (int)WindowsEditionType.PRODUCT_ENTERPRISE_E: winEditionType = WindowsEditionEnum.Enterprise_E; break;
+                    case (int)WindowsEditionType.PRODUCT_ENTERPRISE_N: winEditionType = WindowsEditionEnum.Enterprise_N; break;
+                    case (int)WindowsEditionType.PRODUCT_ENTERPRISE_SERVER: winEditionType = WindowsEditionEnum.Enterprise_Server; break;
+                    case (int)WindowsEditionType.PRODUCT_ENTERPRISE_SERVER_CORE: winEditionType = WindowsEditionEnum.Enterprise_Server_Core; break;
+                    case (int)WindowsEditionType.PRODUCT_ENTERPRISE_SERVER_CORE_V: winEditionType = WindowsEditionEnum.Enterprise_Server_Core_V; break;
+                    case (int)WindowsEditionType.PRODUCT_ENTERPRISE_SERVER_IA64: winEditionType = WindowsEditionEnum.Enterprise_Server_IA64; break;
+                    case (int)WindowsEditionType.PRODUCT_ENTERPRISE_SERVER_V: winEditionType = WindowsEditionEnum.Enterprise_Server_V; break;
                     case 0x00000100: winEditionType = WindowsEditionEnum.Home; break;
-                    case 0x00000002: winEditionType = WindowsEditionEnum.Home_Basic; break;
-                    case 0x00000043: winEditionType = WindowsEditionEnum.Home_Basic_E; break;
-                    case 0x00000005: winEditionType = WindowsEditionEnum.Home_Basic_N; break;
-                    case 0x00000003: winEditionType = WindowsEditionEnum.Home_Premium; break;
-                    case 0x00000044: winEditionType = WindowsEditionEnum.Home_Premium_E; break;
-                    case 0x0000001A: winEditionType = WindowsEditionEnum.Home_Premium_N; break;
-                    case 0x0000002A: winEditionType = WindowsEditionEnum.Hyperv; break;
-                    case 0x0000001E: winEditionType = WindowsEditionEnum.Mediumbusiness_Server_Management; break;
-                    case 0x00000020: winEditionType = WindowsEditionEnum.Mediumbusiness_Server_Messaging; break;
-                    case 0x0000001F: winEditionType = WindowsEditionEnum.Mediumbusiness_Server_Security; break;
-                    case 0x00000030: winEditionType = WindowsEditionEnum.Professional; break;
-                    case 0x00000045: winEditionType = WindowsEditionEnum.Professional_E; break;
-                    case 0x00000031: winEditionType = WindowsEditionEnum.Professional_N; break;
-                    case 0x00000018: winEditionType = WindowsEditionEnum.Server_For_Smallbusiness; break;
-                    case 0x00000023: winEditionType = WindowsEditionEnum.Server_For_Smallbusiness_V; break;
-                    case 0x00000021: winEditionType = WindowsEditionEnum.Server_Foundation; break;
-                    case 0x00000009: winEditionType = WindowsEditionEnum.Smallbusiness_Server; break;
-                    case 0x00000007: winEditionType = WindowsEditionEnum.Standard_Server; break;
-                    case 0x0000000D: winEditionType = WindowsEditionEnum.Standard_Server_Core; break;
-                    case 0x00000028: winEditionType = WindowsEditionEnum.Standard_Server_Core_V; break;
-                    case 0x00000024: winEditionType = WindowsEditionEnum.Standard_Server_V; break;
-                    case 0x0000000B: winEditionType = WindowsEditionEnum.Starter; break;
-                    case 0x00000042: winEditionType = WindowsEditionEnum.Starter_E; break;
-                    case 0x0000002F: winEditionType = WindowsEditionEnum.Starter_N; break;
-                    case 0x00000017: winEditionType = WindowsEditionEnum.Storage_Enterprise_Server; break;
-                    case 0x00000014: winEditionType = WindowsEditionEnum.Storage_Express_Server; break;
-                    case 0x00000015: winEditionType = WindowsEditionEnum.Storage_Standard_Server; break;
-                    case 0x00000016: winEditionType = WindowsEditionEnum.Storage_Workgroup_Server; break;
-                    case 0x00000001: winEditionType = WindowsEditionEnum.Ultimate; break;
-                    case 0x00000047: winEditionType = WindowsEditionEnum.Ultimate_E; break;
-                    case 0x0000001C: winEditionType = WindowsEditionEnum.Ultimate_N; break;
-                    case 0x00000000: winEditionType = WindowsEditionEnum.Unknown; break;
-                    case 0x00000011: winEditionType = WindowsEditionEnum.Web_Server; break;
-                    case 0x0000001D: winEditionType = WindowsEditionEnum.Web_Server_Core; break;
+                    case (int)WindowsEditionType.PRODUCT_HOME_BASIC: winEditionType = WindowsEditionEnum.Home_Basic; break;
+                    case (int)WindowsEditionType.PRODUCT_HOME_BASIC_E: winEditionType = WindowsEditionEnum.Home_Basic_E; break;
+                    case (int)WindowsEditionType.PRODUCT_HOME_BASIC_N: winEditionType = WindowsEditionEnum.Home_Basic_N; break;
+                    case (int)WindowsEditionType.PRODUCT_HOME_PREMIUM: winEditionType = WindowsEditionEnum.Home_Premium; break;
+                    case (int)WindowsEditionType.PRODUCT_HOME_PREMIUM_E: winEditionType = WindowsEditionEnum.Home_Premium_E; break;
+                    case (int)WindowsEditionType.PRODUCT_HOME_PREMIUM_N: winEditionType = WindowsEditionEnum.Home_Premium_N; break;
+                    case (int)WindowsEditionType.PRODUCT_HYPERV: winEditionType = WindowsEditionEnum.Hyperv; break;
+                    case (int)WindowsEditionType.PRODUCT_MEDIUMBUSINESS_SERVER_MANAGEMENT: winEditionType = WindowsEditionEnum.Mediumbusiness_Server_Management; break;
+                    case (int)WindowsEditionType.PRODUCT_MEDIUMBUSINESS_SERVER_MESSAGING: winEditionType = WindowsEditionEnum.Mediumbusiness_Server_Messaging; break;
+                    case (int)WindowsEditionType.PRODUCT_MEDIUMBUSINESS_SERVER_SECURITY: winEditionType = WindowsEditionEnum.Mediumbusiness_Server_Security; break;
+                    case (int)WindowsEditionType.PRODUCT_PROFESSIONAL: winEditionType = WindowsEditionEnum.Professional; break;
+                    case (int)WindowsEditionType.PRODUCT_PROFESSIONAL_E: winEditionType = WindowsEditionEnum.Professional_E; break;
+                    case (int)WindowsEditionType.PRODUCT_PROFESSIONAL_N: winEditionType = WindowsEditionEnum.Professional_N; break;
+                    case (int)WindowsEditionType.PRODUCT_SERVER_FOR_SMALLBUSINESS: winEditionType = WindowsEditionEnum.Server_For_Smallbusiness; break;
+                    case (int)WindowsEditionType.PRODUCT_SERVER_FOR_SMALLBUSINESS_V: winEditionType = WindowsEditionEnum.Server_For_Smallbusiness_V; break;
+                    case (int)WindowsEditionType.PRODUCT_SERVER_FOUNDATION: winEditionType = WindowsEditionEnum.Server_Foundation; break;
+                    case (int)WindowsEditionType.PRODUCT_SMALLBUSINESS_SERVER: winEditionType = WindowsEditionEnum.Smallbusiness_Server; break;
+                    case (int)WindowsEditionType.PRODUCT_STANDARD_SERVER: winEditionType = WindowsEditionEnum.Standard_Server; break;
+                    case (int)WindowsEditionType.PRODUCT_STANDARD_SERVER_CORE: winEditionType = WindowsEditionEnum.Standard_Server_Core; break;
+                    case (int)WindowsEditionType.PRODUCT_STANDARD_SERVER_CORE_V: winEditionType = WindowsEditionEnum.Standard_Server_Core_V; break;
+                    case (int)WindowsEditionType.PRODUCT_STANDARD_SERVER_V: winEditionType = WindowsEditionEnum.Standard_Server_V; break;
+                    case (int)WindowsEditionType.PRODUCT_STARTER: winEditionType = WindowsEditionEnum.Starter; break;
+                    case (int)WindowsEditionType.PRODUCT_STARTER_E: winEditionType = WindowsEditionEnum.Starter_E; break;
+                    case (int)WindowsEditionType.PRODUCT_STARTER_N: winEditionType = WindowsEditionEnum.Starter_N; break;
+                    case (int)WindowsEditionType.PRODUCT_STORAGE_ENTERPRISE_SERVER: winEditionType = WindowsEditionEnum.Storage_Enterprise_Server; break;
+                    case (int)WindowsEditionType.PRODUCT_STORAGE_EXPRESS_SERVER: winEditionType = WindowsEditionEnum.Storage_Express_Server; break;
+                    case (int)WindowsEditionType.PRODUCT_STORAGE_STANDARD_SERVER: winEditionType = WindowsEditionEnum.Storage_Standard_Server; break;
+                    case (int)WindowsEditionType.PRODUCT_STORAGE_WORKGROUP_SERVER: winEditionType = WindowsEditionEnum.Storage_Workgroup_Server; break;
+                    case (int)WindowsEditionType.PRODUCT_ULTIMATE: winEditionType = WindowsEditionEnum.Ultimate; break;
+                    case (int)WindowsEditionType.PRODUCT_ULTIMATE_E: winEditionType = WindowsEditionEnum.Ultimate_E; break;
+                    case (int)WindowsEditionType.PRODUCT_ULTIMATE_N: winEditionType = WindowsEditionEnum.Ultimate_N; break;
+                    case (int)WindowsEditionType.PRODUCT_UNDEFINED: winEditionType = WindowsEditionEnum.Unknown; break;
+                    case (int)WindowsEditionType.PRODUCT_WEB_SERVER: winEditionType = WindowsEditionEnum.Web_Server; break;
+                    case (int)WindowsEditionType.PRODUCT_WEB_SERVER_CORE: winEditionType = WindowsEditionEnum.Web_Server_Core; break;
                 }
             }
 
@@ -145,13 +146,13 @@ namespace DrabeVo
 
             switch (info.wProductType)
             {
-                case 2:
+                case (int)WindowsProductTypeEnum.VersionNTDomainController:
                     osType = WindowsProductTypeEnum.VersionNTDomainController;
                     break;
-                case 3:
+                case (int)WindowsProductTypeEnum.VersionNTServer:
                     osType = WindowsProductTypeEnum.VersionNTServer;
                     break;
-                case 1:
+                case (int)WindowsProductTypeEnum.VersionNTWorkstation:
                     osType = WindowsProductTypeEnum.VersionNTWorkstation;
                     break;
             }
