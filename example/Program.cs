@@ -8,7 +8,7 @@ using DrabeVo.WindowsInformation;
 namespace DrabeVo.Example
 {
     /// <summary>
-    /// Shows each job once: the static form and the instance form side by side where both exist,
+    /// Shows each helper once: the static form and the instance form side by side where both exist,
     /// then the file operations on FILE.
     /// </summary>
     public class Program
